@@ -50,6 +50,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server">
+    <meta charset="utf-8" />
     <title>Obout.Interface example</title>
 </head>
 <body>

@@ -83,9 +83,9 @@ test('the text box containers follow over and focus', async () => {
 
 test('a changed text posts back when it is left', async () => {
     const page = await open('Default.aspx', all);
-    await page.fill('#txtName', 'Ann');
+    await page.fill('#txtName', 'Zoë & Co > 2');
     await Promise.all([page.waitForNavigation(), page.press('#txtName', 'Tab')]);
-    assert.match(await page.textContent('#lblResult'), /^Events: txtName\.TextChanged \|.*txtName: Ann \|/);
+    assert.match(await page.textContent('#lblResult'), /^Events: txtName\.TextChanged \|.*txtName: Zoë & Co > 2 \|/);
 });
 
 test('choosing an item shows it, calls OnSelectedIndexChanged and posts it back', async () => {
