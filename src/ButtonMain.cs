@@ -58,19 +58,13 @@ namespace Obout.Interface
         /// </summary>
         internal ScriptManagerHelper MyScriptManager;
 
-        /// <summary>
-        /// Static, so one table is shared by every OboutButton in the application domain and
-        /// exposed through IOboutControl.AvailableClientIds.
-        /// </summary>
-        private static Hashtable availableClientIds;
-
         #endregion
 
         #region Interface implementation
 
         Hashtable Interfaces.IOboutControl.AvailableClientIds
         {
-            get { return availableClientIds; }
+            get { return OboutControlFactory.GetAvailableClientIds(this, typeof(OboutButton)); }
         }
 
         List<System.Web.UI.HtmlControls.HtmlLink> Interfaces.IOboutControl.HtmlLinksAddedToHead
@@ -212,10 +206,6 @@ namespace Obout.Interface
         {
             cssSettings = new OboutButtonCssSettings();
             clientSideEvents = new OboutButtonClientSideEvents();
-
-            // The field is static, so this assignment runs once per new instance and affects all
-            // buttons.
-            availableClientIds = new Hashtable();
         }
 
         #endregion

@@ -52,18 +52,13 @@ namespace Obout.Interface
 
         internal ScriptManagerHelper MyScriptManager;
 
-        /// <summary>
-        /// Static, so every OboutCheckBox in the application domain shares one table.
-        /// </summary>
-        private static Hashtable availableClientIds;
-
         #endregion
 
         #region Interface implementation
 
         Hashtable Interfaces.IOboutControl.AvailableClientIds
         {
-            get { return availableClientIds; }
+            get { return OboutControlFactory.GetAvailableClientIds(this, typeof(OboutCheckBox)); }
         }
 
         List<System.Web.UI.HtmlControls.HtmlLink> Interfaces.IOboutControl.HtmlLinksAddedToHead
@@ -212,10 +207,6 @@ namespace Obout.Interface
         {
             cssSettings = new OboutCheckBoxCssSettings();
             clientSideEvents = new OboutCheckBoxClientSideEvents();
-
-            // The field is static, so every new instance reassigns the table shared by all check
-            // boxes.
-            availableClientIds = new Hashtable();
         }
 
         #endregion
@@ -428,7 +419,7 @@ namespace Obout.Interface
             checkBox.ID = GetCheckBoxID();
 
             mainContainer.Width = Width;
-            mainContainer.CssClass = Enabled ? CssSettings.Container_UncheckedNormal : CssSettings.Container_UncheckedNormal;
+            mainContainer.CssClass = Enabled ? CssSettings.Container_UncheckedNormal : CssSettings.Container_UncheckedDisabled;
             mainContainer.ToolTip = ToolTip;
 
             OboutDiv checkSection = CreateSection("ob_iCChk");
@@ -459,9 +450,10 @@ namespace Obout.Interface
 
             stateContainer = new HiddenField();
             mainContainer.Controls.Add(stateContainer);
-            // The ID is built from ID, not ClientID, and LoadPostData finds the field by searching
-            // for this suffix in posted keys.
-            stateContainer.ID = ID + "StateCont";
+            // The container is rendered outside the control tree, so the field posts under this ID
+            // as it is. UniqueID keeps it apart in each row of a repeater, and LoadPostData finds it
+            // by this exact key.
+            stateContainer.ID = UniqueID + "StateCont";
             // Stores the numeric enum value so the client and the postback share a single state.
             stateContainer.Value = ((int)State).ToString();
 
@@ -557,9 +549,8 @@ namespace Obout.Interface
             for (int i = 0; i < postCollection.Count; i++)
             {
                 string key = postCollection.GetKey(i);
-                // A substring match lets naming-container prefixes on the key still match. With
-                // several matches, the last one in the collection wins.
-                if (!string.IsNullOrEmpty(key) && (key + "__").IndexOf(ID + "StateCont") != -1)
+                // Only this control's own state field matches, not one whose ID ends with this ID.
+                if (!string.IsNullOrEmpty(key) && key == UniqueID + "StateCont")
                 {
                     stateValue = postCollection.Get(i).ToString();
                 }

@@ -229,9 +229,10 @@ namespace Obout.Interface
 
         public static string GetEmbeddedImageUrl(Control control, string imageName)
         {
-            // The resource name is built from the control's own type, and the images come from one
-            // fixed style folder.
-            return control.Page.ClientScript.GetWebResourceUrl(control.GetType(), "Obout.Interface." + GetControlType(control.GetType()) + ".resources.styles.black_glass.images." + imageName);
+            // The resource name is built from the control's Obout.Interface type, so a subclass
+            // finds it too, and the images come from one fixed style folder.
+            Type t = GetBaseInterfaceType(control.GetType());
+            return control.Page.ClientScript.GetWebResourceUrl(t, "Obout.Interface." + GetControlType(t) + ".resources.styles.black_glass.images." + imageName);
         }
 
 
@@ -243,6 +244,20 @@ namespace Obout.Interface
             div.CssClass = cssClass;
             oControl.Container.Controls.Add(div);
             return div;
+        }
+
+        /// <summary>
+        /// Gets the table of client object ids that controls of the given type have claimed on the
+        /// control's page. It lives in Page.Items, so each page, and each request, has its own.
+        /// </summary>
+        internal static Hashtable GetAvailableClientIds(Control control, Type type)
+        {
+            string key = GetControlType(type) + "_AvailableClientIds";
+            if (control.Page.Items[key] == null)
+            {
+                control.Page.Items[key] = new Hashtable();
+            }
+            return (Hashtable)control.Page.Items[key];
         }
 
         public static string GetClientObjectID(Control control)

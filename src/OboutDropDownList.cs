@@ -57,18 +57,13 @@ namespace Obout.Interface
 
         internal ScriptManagerHelper MyScriptManager;
 
-        /// <summary>
-        /// Static, so every OboutDropDownList in the application domain shares one table.
-        /// </summary>
-        private static Hashtable availableClientIds;
-
         #endregion
 
         #region Interface implementation
 
         Hashtable Interfaces.IOboutControl.AvailableClientIds
         {
-            get { return availableClientIds; }
+            get { return OboutControlFactory.GetAvailableClientIds(this, typeof(OboutDropDownList)); }
         }
 
         List<System.Web.UI.HtmlControls.HtmlLink> Interfaces.IOboutControl.HtmlLinksAddedToHead
@@ -199,8 +194,6 @@ namespace Obout.Interface
         {
             cssSettings = new OboutDropDownListCssSettings();
             clientSideEvents = new OboutDropDownListClientSideEvents();
-
-            availableClientIds = new Hashtable();
         }
 
         #endregion

@@ -9,8 +9,9 @@ namespace Obout.Interface
     {
         public static string HtmlEncode(string text)
         {
-            // Only < and > are replaced. A null text throws NullReferenceException.
-            return text.Replace("<", "&lt;").Replace(">", "&gt;");
+            // Ampersands go first, so the entities added after them stay as they are. A null text
+            // throws NullReferenceException.
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
         }
     }
 }

@@ -109,14 +109,6 @@ namespace Obout.Interface
         internal ScriptManagerHelper MyScriptManager;
         #endregion
 
-        #region Internal Static Private Methods
-        /// <summary>
-        /// Shared by every instance in the app domain. Each constructor replaces it with a new
-        /// table, so duplicate detection only covers ids claimed after the latest construction.
-        /// </summary>
-        static Hashtable availableClientIds;
-        #endregion
-
         #region Public Static Methods
 
         /// <summary>
@@ -134,7 +126,6 @@ namespace Obout.Interface
 
         public OboutImageButton ()
         {
-            OboutImageButton.availableClientIds = new Hashtable();
         }
         #endregion
 
@@ -174,12 +165,13 @@ namespace Obout.Interface
             strClientScript.Append((this.IsFocused).ToString().ToLower() + ",");
             strClientScript.Append("{");
             // Image URLs are inserted inside double quotes without escaping, so a URL containing a
-            // quote breaks the script.
-            strClientScript.Append("\"N\":\"" + this.ImageUrl + "\",");
-            strClientScript.Append("\"O\":\"" + this.ImageUrl_Over + "\",");
-            strClientScript.Append("\"F\":\"" + this.ImageUrl_Focused + "\",");
-            strClientScript.Append("\"P\":\"" + this.ImageUrl_Pressed + "\",");
-            strClientScript.Append("\"D\":\"" + this.ImageUrl_Disabled + "\"");
+            // quote breaks the script. They are resolved as the image's own src is, so "~/" paths
+            // reach the browser as URLs.
+            strClientScript.Append("\"N\":\"" + this.ResolveClientUrl(this.ImageUrl) + "\",");
+            strClientScript.Append("\"O\":\"" + this.ResolveClientUrl(this.ImageUrl_Over) + "\",");
+            strClientScript.Append("\"F\":\"" + this.ResolveClientUrl(this.ImageUrl_Focused) + "\",");
+            strClientScript.Append("\"P\":\"" + this.ResolveClientUrl(this.ImageUrl_Pressed) + "\",");
+            strClientScript.Append("\"D\":\"" + this.ResolveClientUrl(this.ImageUrl_Disabled) + "\"");
             strClientScript.Append("},");
             strClientScript.Append(createOnlyClientObject.ToString().ToLower());
             strClientScript.Append(");");
@@ -302,11 +294,11 @@ namespace Obout.Interface
         {
             get
             {
-                // Computed once and cached, so the id is claimed in the shared table only on first
+                // Computed once and cached, so the id is claimed in the page's table only on first
                 // use.
                 if (string.IsNullOrEmpty(this.clientObjectID))
                 {
-                    this.clientObjectID = OboutControlFactory.GetClientObjectID(this, OboutImageButton.availableClientIds);
+                    this.clientObjectID = OboutControlFactory.GetClientObjectID(this, OboutControlFactory.GetAvailableClientIds(this, typeof(OboutImageButton)));
                 }
                 return this.clientObjectID;
             }

@@ -31,11 +31,9 @@ namespace Obout.Interface {
 
 		internal ScriptManagerHelper MyScriptManager;
 
-		private static Hashtable availableClientIds;
-
         Hashtable IOboutControl.AvailableClientIds {
             get {
-                return availableClientIds;
+                return OboutControlFactory.GetAvailableClientIds(this, typeof(OboutRadioButton));
             }
         }		
 
@@ -132,9 +130,6 @@ namespace Obout.Interface {
 			: base() {
 			this.cssSettings = new OboutRadioButtonCssSettings();
 			this.clientSideEvents = new OboutRadioButtonClientSideEvents();
-			// The field is static, so every new instance replaces the table shared by all
-			// instances in the process.
-			availableClientIds = new Hashtable();
 		}
 
 		#region Public Properties
@@ -229,7 +224,7 @@ namespace Obout.Interface {
 			this.radioButton.ID = GetRadioButtonID();
 
 			this.mainContainer.Width = this.Width;
-			this.mainContainer.CssClass = this.Enabled ? CssSettings.Container_UncheckedNormal : CssSettings.Container_UncheckedNormal;
+			this.mainContainer.CssClass = this.Enabled ? CssSettings.Container_UncheckedNormal : CssSettings.Container_UncheckedDisabled;
 			this.mainContainer.ToolTip = this.ToolTip;
 
 			#region Creating ob_iRBtn and ob_iRTxt

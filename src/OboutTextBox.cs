@@ -49,18 +49,13 @@ namespace Obout.Interface
 
         internal ScriptManagerHelper MyScriptManager;
 
-        /// <summary>
-        /// Static, so every OboutTextBox in the application domain shares one table.
-        /// </summary>
-        private static Hashtable availableClientIds;
-
         #endregion
 
         #region Interface implementation
 
         Hashtable Interfaces.IOboutControl.AvailableClientIds
         {
-            get { return availableClientIds; }
+            get { return OboutControlFactory.GetAvailableClientIds(this, typeof(OboutTextBox)); }
         }
 
         List<System.Web.UI.HtmlControls.HtmlLink> Interfaces.IOboutControl.HtmlLinksAddedToHead
@@ -190,8 +185,6 @@ namespace Obout.Interface
             : base()
         {
             cssSettings = new OboutTextBoxCssSettings();
-
-            availableClientIds = new Hashtable();
         }
 
         #endregion

@@ -15,7 +15,7 @@ host=$!
 trap 'kill -TERM -- -$host 2>/dev/null || true; rm -rf "$site"' EXIT
 
 # The first request to each page compiles it.
-for page in Default Grid AjaxPage UpdatePanel Skin; do
+for page in Default Grid AjaxPage UpdatePanel Skin Rows; do
     for attempt in $(seq 60); do
         if curl -sf -o /dev/null -m 120 "http://127.0.0.1:$TEST_HTTP_PORT/$page.aspx"; then
             continue 2
