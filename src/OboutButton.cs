@@ -535,8 +535,8 @@ namespace Obout.Interface
 
             while (attribs.MoveNext())
             {
-                string Key1 = (string)attribs.Current;
-                result.Attributes[Key1] = button.Attributes[Key1];
+                string key = (string)attribs.Current;
+                result.Attributes[key] = button.Attributes[key];
             }
 
             return result;
@@ -545,30 +545,30 @@ namespace Obout.Interface
         /// <summary>
         /// Copies Checked and the check-box text settings, but not CssClass, which the caller sets.
         /// </summary>
-        internal static System.Web.UI.WebControls.CheckBox CloneCheckBox(System.Web.UI.WebControls.CheckBox chk1)
+        internal static System.Web.UI.WebControls.CheckBox CloneCheckBox(System.Web.UI.WebControls.CheckBox checkBox)
         {
             System.Web.UI.WebControls.CheckBox result = new System.Web.UI.WebControls.CheckBox();
 
-            result.AccessKey = chk1.AccessKey;
-            result.AutoPostBack = chk1.AutoPostBack;
-            result.CausesValidation = chk1.CausesValidation;
-            result.Checked = chk1.Checked;
-            result.Enabled = chk1.Enabled;
-            result.EnableViewState = chk1.EnableViewState;
-            result.Height = chk1.Height;
-            result.TabIndex = chk1.TabIndex;
-            result.Text = chk1.Text;
-            result.TextAlign = chk1.TextAlign;
-            result.ToolTip = chk1.ToolTip;
-            result.ValidationGroup = chk1.ValidationGroup;
-            result.Visible = chk1.Visible;
+            result.AccessKey = checkBox.AccessKey;
+            result.AutoPostBack = checkBox.AutoPostBack;
+            result.CausesValidation = checkBox.CausesValidation;
+            result.Checked = checkBox.Checked;
+            result.Enabled = checkBox.Enabled;
+            result.EnableViewState = checkBox.EnableViewState;
+            result.Height = checkBox.Height;
+            result.TabIndex = checkBox.TabIndex;
+            result.Text = checkBox.Text;
+            result.TextAlign = checkBox.TextAlign;
+            result.ToolTip = checkBox.ToolTip;
+            result.ValidationGroup = checkBox.ValidationGroup;
+            result.Visible = checkBox.Visible;
 
-            IEnumerator attribs = chk1.Attributes.Keys.GetEnumerator();
+            IEnumerator attribs = checkBox.Attributes.Keys.GetEnumerator();
 
             while (attribs.MoveNext())
             {
-                string Key1 = (string)attribs.Current;
-                result.Attributes[Key1] = chk1.Attributes[Key1];
+                string key = (string)attribs.Current;
+                result.Attributes[key] = checkBox.Attributes[key];
             }
 
             return result;
@@ -577,31 +577,31 @@ namespace Obout.Interface
         /// <summary>
         /// GroupName is copied, so the clone joins the same radio group as the source.
         /// </summary>
-        internal static System.Web.UI.WebControls.RadioButton CloneRadioButton(System.Web.UI.WebControls.RadioButton rdbtn1)
+        internal static System.Web.UI.WebControls.RadioButton CloneRadioButton(System.Web.UI.WebControls.RadioButton radioButton)
         {
             System.Web.UI.WebControls.RadioButton result = new System.Web.UI.WebControls.RadioButton();
 
-            result.AccessKey = rdbtn1.AccessKey;
-            result.AutoPostBack = rdbtn1.AutoPostBack;
-            result.CausesValidation = rdbtn1.CausesValidation;
-            result.Checked = rdbtn1.Checked;
-            result.Enabled = rdbtn1.Enabled;
-            result.EnableViewState = rdbtn1.EnableViewState;
-            result.GroupName = rdbtn1.GroupName;
-            result.Height = rdbtn1.Height;
-            result.TabIndex = rdbtn1.TabIndex;
-            result.Text = rdbtn1.Text;
-            result.TextAlign = rdbtn1.TextAlign;
-            result.ToolTip = rdbtn1.ToolTip;
-            result.ValidationGroup = rdbtn1.ValidationGroup;
-            result.Visible = rdbtn1.Visible;
+            result.AccessKey = radioButton.AccessKey;
+            result.AutoPostBack = radioButton.AutoPostBack;
+            result.CausesValidation = radioButton.CausesValidation;
+            result.Checked = radioButton.Checked;
+            result.Enabled = radioButton.Enabled;
+            result.EnableViewState = radioButton.EnableViewState;
+            result.GroupName = radioButton.GroupName;
+            result.Height = radioButton.Height;
+            result.TabIndex = radioButton.TabIndex;
+            result.Text = radioButton.Text;
+            result.TextAlign = radioButton.TextAlign;
+            result.ToolTip = radioButton.ToolTip;
+            result.ValidationGroup = radioButton.ValidationGroup;
+            result.Visible = radioButton.Visible;
 
-            IEnumerator attribs = rdbtn1.Attributes.Keys.GetEnumerator();
+            IEnumerator attribs = radioButton.Attributes.Keys.GetEnumerator();
 
             while (attribs.MoveNext())
             {
-                string Key1 = (string)attribs.Current;
-                result.Attributes[Key1] = rdbtn1.Attributes[Key1];
+                string key = (string)attribs.Current;
+                result.Attributes[key] = radioButton.Attributes[key];
             }
 
             return result;
@@ -644,8 +644,8 @@ namespace Obout.Interface
 
             while (attribs.MoveNext())
             {
-                string Key1 = (string)attribs.Current;
-                result.Attributes[Key1] = textBox.Attributes[Key1];
+                string key = (string)attribs.Current;
+                result.Attributes[key] = textBox.Attributes[key];
             }
 
             return result;
