@@ -552,7 +552,7 @@ namespace Obout.Interface
                 // Only this control's own state field matches, not one whose ID ends with this ID.
                 if (!string.IsNullOrEmpty(key) && key == UniqueID + "StateCont")
                 {
-                    stateValue = postCollection.Get(i).ToString();
+                    stateValue = postCollection.Get(i);
                 }
             }
 

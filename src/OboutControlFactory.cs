@@ -159,8 +159,7 @@ namespace Obout.Interface
         {
             for (System.Web.UI.Control parent = control.Parent; parent != null; parent = parent.Parent)
             {
-                Type type = parent.GetType();
-                if (IsGridType(type)) 
+                if (IsGridType(parent.GetType())) 
                 { 
                     return true;
                 }
@@ -172,12 +171,11 @@ namespace Obout.Interface
         {
             for (System.Web.UI.Control parent = control.Parent; parent != null; parent = parent.Parent)
             {
-                Type type = parent.GetType();
-                if (IsGridType(type))
+                if (IsGridType(parent.GetType()))
                 {
                     // The grid type is not referenced directly, so its IsInCallbackHierarchy
                     // method is called by reflection and must return bool.
-                    bool isInsideGridCallback = (bool)(parent.GetType().InvokeMember("IsInCallbackHierarchy", System.Reflection.BindingFlags.InvokeMethod, null, parent, new object[] { }));
+                    bool isInsideGridCallback = (bool)parent.GetType().InvokeMember("IsInCallbackHierarchy", System.Reflection.BindingFlags.InvokeMethod, null, parent, new object[] { });
                     if (isInsideGridCallback)
                     {
                         return true;

@@ -162,7 +162,7 @@ namespace Obout.Interface
             // Booleans are lowercased because ToString gives "True" and "False", which are not
             // valid in JavaScript.
             strClientScript.Append(this.Enabled.ToString().ToLower() + ",");
-            strClientScript.Append((this.IsFocused).ToString().ToLower() + ",");
+            strClientScript.Append(this.IsFocused.ToString().ToLower() + ",");
             strClientScript.Append("{");
             // Image URLs are inserted inside double quotes without escaping, so a URL containing a
             // quote breaks the script. They are resolved as the image's own src is, so "~/" paths
