@@ -525,8 +525,6 @@ namespace Obout.Interface
             result.CommandArgument = button.CommandArgument;
             result.UseSubmitBehavior = button.UseSubmitBehavior;
             result.PostBackUrl = button.PostBackUrl;
-            result.CausesValidation = button.CausesValidation;
-            result.ValidationGroup = button.ValidationGroup;
             result.OnClientClick = button.OnClientClick;
             
             // Each key is cast to string, and the value is read from the source's attribute
